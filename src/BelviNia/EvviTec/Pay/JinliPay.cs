@@ -1,0 +1,21 @@
+using UnityEngine;
+using BelviNia.Tools;
+
+namespace BelviNia.EvviTec.Pay
+{
+    public class JinliPay : PayBase
+    {
+        public override void Init( params string[] key )
+        {
+            using ( AndroidJavaClass jc = new AndroidJavaClass ( "com.unity3d.player.UnityPlayer" ) )
+            {
+                jo = jc.GetStatic<AndroidJavaObject> ( "currentActivity" );
+            }
+            jo.Call ( "setCallBack","TJSDK", "OnPayResult" );
+        }
+        public override void OnExitGame ()
+        {
+            jo.Call ( "onExitGame");
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using System;
+using BelviNia.Tools;
+
+namespace BelviNia.EvviTec.Pay
+{
+    public class MiguPay : PayBase
+    {
+        public override void Init ( params string[] key )
+        {
+            jo = new AndroidJavaObject ( "com.migu.Main" );
+            jo.Call ( "init" );
+            jo.Call ( "setCallBack","TJSDK", "OnPayResult" );
+        }
+        public override void Pay ( string billingIndex, string productName, string produceDesc,Action<bool> payCallBack )
+        {
+            mMoneyAmount = billingIndex;
+            mProductName = productName;
+            mProduceDesc = produceDesc;
+            jo.Call ( "pay",2, billingIndex );
+            this.payCallBack = payCallBack;
+        }
+        public override void OnExitGame ()
+        {
+            jo.Call ( "onExitGame" );
+        }
+    }
+}
