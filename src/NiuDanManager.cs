@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
 using BelviNia.EvviTec.Ads;
-using BelviNia.LANLANIA;
+using SnakeBalls;
 
 /// <summary>
 /// Daily prize machine. A completed interstitial counts a play, starts the cooldown and awards

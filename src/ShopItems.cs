@@ -1,6 +1,5 @@
 using GameFramework.SimpleGame;
 using SnakeBalls;
-using SnakeBalls.Util;
 using System.Collections.Generic;
 using BelviNia.EvviTec.Ads;
 using UnityEngine;

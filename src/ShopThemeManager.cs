@@ -1,7 +1,6 @@
 using System.Collections;
 using DG.Tweening;
 using SnakeBalls;
-using SnakeBalls.Util;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -22,7 +22,7 @@ namespace SnakeBalls {
         protected override void OnLoadGame() {
             // Offset and start position are captured only on the first level start. Later loads
             // restore that position and clear the damping speed, so no motion carries over.
-            if (FirstLevelStart) {
+            if (firstLevelLoad) {
                 offset = transform.position.y - BallManager.Instance.MainBall.movementController.Position_Visual.y;
 			    initialPosition = transform.position;
             }

@@ -17,7 +17,7 @@ namespace SnakeBalls
             public List<SkinItemBase> skinItems;
 
             public string GetMissionText() {
-                string missionText = Localisation.GetString(localisationId);
+                string missionText = ZHLocalization.GetString(localisationId);
                 for (int i = 0; i < skinItems.Count; i++) {
                     // The token [i] is replaced by the int of skinItems[i]. Example: "Reach [0]
                     // balls" with 50 gives "Reach 50 balls". Items that are not int skins leave

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using BelviNia;
 using BelviNia.EvviTec;
-using LANLANIA = BelviNia.LANLANIA;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

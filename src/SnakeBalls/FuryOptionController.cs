@@ -36,8 +36,8 @@ namespace SnakeBalls
 		void Update () 
 		{
 			// Counts only between game start and game over.
-			if ( Game.IsGameStarted == false 
-			    || Game.IsGameOver == true )
+			if ( Game.Instance.IsGameStarted == false 
+			    || Game.Instance.IsGameOver == true )
 			{
 				return;
 

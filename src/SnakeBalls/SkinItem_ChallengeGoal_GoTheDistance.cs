@@ -22,7 +22,7 @@ namespace SnakeBalls
 		}
 		
 		public override string GetMissionText() {
-			return UniLocalisation.Localisation.GetString("Challenge_Mission_GoTheDistance").Replace("XXX", ((int)distance).ToString());
+			return ZHLocalization.GetString("Challenge_Mission_GoTheDistance").Replace("XXX", ((int)distance).ToString());
 		}
 		
 		protected override void OnChallengeStart() {

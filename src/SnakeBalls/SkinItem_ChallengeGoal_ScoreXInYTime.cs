@@ -31,7 +31,7 @@ namespace SnakeBalls
 		}
 		
 		public override string GetMissionText() {
-			return UniLocalisation.Localisation.GetString("Challenge_Mission_ScoreXInYTime").Replace("XXX", score.ToString()).Replace("YYY", GetTimeInMinutesAndSeconds(time));
+			return ZHLocalization.GetString("Challenge_Mission_ScoreXInYTime").Replace("XXX", score.ToString()).Replace("YYY", GetTimeInMinutesAndSeconds(time));
 		}
 		
 		protected override void OnChallengeStart() {

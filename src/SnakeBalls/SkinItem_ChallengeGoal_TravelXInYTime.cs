@@ -40,7 +40,7 @@ namespace SnakeBalls
 
         public override string GetMissionText()
         {
-            return Localisation.GetString("Challenge_Mission_TravelXInYTime").Replace("XXX", distance.ToString()).Replace("YYY", GetTimeInMinutesAndSeconds(time));
+            return ZHLocalization.GetString("Challenge_Mission_TravelXInYTime").Replace("XXX", distance.ToString()).Replace("YYY", GetTimeInMinutesAndSeconds(time));
         }
 
         protected override void OnChallengeStart()

@@ -10,7 +10,7 @@ namespace UniLocalisation{
 		/// Looks up the string on every read. Nothing is cached.
 		/// </summary>
 		public string Value{
-			get{ return Localisation.GetString(this.localisationID); }
+			get{ return ZHLocalization.GetString(this.localisationID); }
 		}
 	}
 }
