@@ -1,0 +1,85 @@
+using GameFramework.SimpleGame;
+using Xunit;
+
+namespace SnakeBalls.Tests
+{
+    /// The rules that many jobs rest on, through the real classes of the booted game.
+    public class RulesTests
+    {
+        [Fact]
+        public void CoinsChangeAndTellTheirListeners()
+        {
+            Play.Boot();
+            int told = 0;
+            System.Action listener = () => told++;
+            PrefData.CoinChange += listener;
+            PrefData.AddCoins(300);
+            PrefData.ReduceCoins(120);
+            PrefData.CoinChange -= listener;
+            Assert.Equal(180, PrefData.GetCoins());
+            Assert.Equal(2, told);
+        }
+
+        [Fact]
+        public void OnlyTheDefaultSkinAndBaseThemeAreOwnedAtFirstStart()
+        {
+            Play.Boot();
+            Assert.False(PrefData.IsLockedSkin(PrefData.GetCurrentSkin()));
+            Assert.True(PrefData.IsLockedSkin(6));
+            PrefData.BoughtSkin(6);
+            Assert.False(PrefData.IsLockedSkin(6));
+            Assert.True(PrefData.IsLockedSkin(10));
+            Assert.False(PrefData.IsUnlockAllSkin());
+            PrefData.UnlockAllSkin();
+            Assert.True(PrefData.IsUnlockAllSkin());
+            Assert.All(SkinConfig.Instance.Infos, info => Assert.False(PrefData.IsLockedSkin(info.skinIndex)));
+
+            Assert.True(PrefData.IsUnLockedGameTheme(GameTheme.Base));
+            Assert.Equal(0, PrefData.GetGameThemePrice(GameTheme.Base));
+            Assert.False(PrefData.IsUnLockedGameTheme(GameTheme.DarkBlue));
+            Assert.True(PrefData.GetGameThemePrice(GameTheme.DarkBlue) > 0);
+            PrefData.SetUnLockGameTheme(GameTheme.DarkBlue);
+            Assert.True(PrefData.IsUnLockedGameTheme(GameTheme.DarkBlue));
+        }
+
+        [Fact]
+        public void TheBestScoreOnlyRisesAndEachGameStartsFromZero()
+        {
+            string data = Play.Boot();
+            ScoreManager.Instance.AddScoreT(30, null);
+            Assert.Equal(30, ScoreManager.Instance.BestScore);
+
+            Play.Boot(data);
+            Assert.Equal(0, ScoreManager.Instance.Score);
+            ScoreManager.Instance.AddScoreT(12, null);
+            Assert.Equal(12, ScoreManager.Instance.Score);
+            Assert.Equal(30, ScoreManager.Instance.BestScore);
+        }
+
+        [Fact]
+        public void APoolHandsOutAReturnedInstanceBeforeMakingANewOne()
+        {
+            Play.Boot();
+            var first = BallItemFactory.Instance.CreateBallItem();
+            first.DestroyPoolInstance();
+            Assert.False(first.gameObject.activeSelf);
+            var second = BallItemFactory.Instance.CreateBallItem();
+            Assert.Same(first, second);
+            Assert.True(second.gameObject.activeSelf);
+            Assert.NotSame(second, BallItemFactory.Instance.CreateBallItem());
+        }
+
+        [Fact]
+        public void TheCsvLoaderKeepsQuotedCommasAndLineBreaksInOneCell()
+        {
+            var csv = new ZHCSVLoader();
+            csv.ReadMultiLine("KEY,CN,EN\nkey_a,\"一,二\",\"one\nline \"\"two\"\"\"\nkey_b,三,three\n");
+            Assert.Equal(3, csv.GetRow());
+            Assert.Equal(2, csv.GetFirstIndexAtRow("EN", 0));
+            Assert.Equal(-1, csv.GetFirstIndexAtRow("FR", 0));
+            Assert.Equal("一,二", csv.GetValueAt(1, 1));
+            Assert.Equal("one\nline \"two\"", csv.GetValueAt(2, 1));
+            Assert.Equal("three", csv.GetValueAt(2, 2));
+        }
+    }
+}
