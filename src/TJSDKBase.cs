@@ -37,15 +37,13 @@ public class TJSDKBase : MonoBehaviour
 
     AdLocation.AdLocState adLocState = AdLocation.AdLocState.UnInit;
 
+    /// <summary>
+    /// Instance keeps pointing at the old object while a scene reload destroys it, so pages that
+    /// close the banner in their OnDestroy still reach it; the reloaded scene's copy takes over.
+    /// </summary>
     void Awake()
     {
         Instance = this;
-    }
-
-    void OnDestroy()
-    {
-        if (Instance == this)
-            Instance = null;
     }
 
     public void Setup()

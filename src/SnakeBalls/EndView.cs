@@ -296,7 +296,7 @@ namespace SnakeBalls
             coinText.text = PrefData.GetCoins().ToString();
             // Where the ad location state is Open, a player who passes PrefData.IsGame gets the
             // rate prompt. Otherwise, the share prompt appears only while the stored "shareSate"
-            // string is "false".
+            // string is "false" (an unset key reads as "false").
             if (TJSDKBase.Instance.GetAdLocState() == BelviNia.EvviTec.Ads.AdLocation.AdLocState.Open)
             {
                 if (PrefData.IsGame())
@@ -305,7 +305,7 @@ namespace SnakeBalls
                 }
                 else
                 {
-                    if (PlayerPrefs.GetString("shareSate") == "false") {
+                    if (PlayerPrefs.GetString("shareSate", "false") == "false") {
                         sharePanelGo.SetActive(true);
                     }
                 }

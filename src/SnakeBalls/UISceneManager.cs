@@ -432,9 +432,10 @@ namespace SnakeBalls
             {
                 TJSDKBase.Instance.AnalyzeEvent("PF_ALL", null);
                 PrefData.UnlockAllSkin();
-                // Needs a ShopItems component below this object; otherwise it throws after the
-                // preferences are already unlocked.
-                Skin[] skins = GetComponentInChildren<ShopItems>().skins;
+                // The open shop's cards (a ShopItems below this object) are marked bought too; from
+                // the end page no shop is open.
+                ShopItems shopItems = GetComponentInChildren<ShopItems>();
+                Skin[] skins = shopItems != null ? shopItems.skins : new Skin[0];
 
                 for (int i = 0; i < skins.Length; i++)
                 {

@@ -3,21 +3,16 @@ namespace DG.Tweening
 {
     public static class TweenExtensions
     {
-        /// Kills the tween (it calls nothing more); with complete, it jumps to its end and calls OnComplete first.
-        public static void Kill(this Tween t, bool complete = false)
-        {
-            TweenManager.Kill(t, complete);
-        }
-
+        /// On a null tween these do nothing, as DOTween's safe mode does.
         public static T Pause<T>(this T t) where T : Tween
         {
-            t.isPlaying = false;
+            if (t != null) t.isPlaying = false;
             return t;
         }
 
         public static T Play<T>(this T t) where T : Tween
         {
-            t.isPlaying = true;
+            if (t != null) t.isPlaying = true;
             return t;
         }
     }

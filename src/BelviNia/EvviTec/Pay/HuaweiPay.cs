@@ -56,7 +56,9 @@ namespace BelviNia.EvviTec.Pay
                 if ( "全部解锁" == str[1] )
                 {
                     PrefData.UnlockAllSkin ();
-                    var skins = SnakeBalls.UISceneManager.Instance.gameObject.GetComponentInChildren<ShopItems>().skins;
+                    // Only an open shop has cards to mark bought.
+                    var shopItems = SnakeBalls.UISceneManager.Instance.gameObject.GetComponentInChildren<ShopItems>();
+                    var skins = shopItems != null ? shopItems.skins : new Skin[0];
                     for ( int i = 0; i < skins.Length; i++ )
                     {
                         skins[i].BeBought ();
