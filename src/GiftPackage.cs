@@ -322,6 +322,8 @@ public class GiftPackage : MonoBehaviour
                             return;
                         }
                         break;
+                    case "4": case "5": case "6": case "11": case "12":   // granted in the 1..9999 range above
+                        break;
                     default:
                         StartCoroutine(PromitText("兑换码错误！"));
                         break;
@@ -401,6 +403,8 @@ public class GiftPackage : MonoBehaviour
                             StartCoroutine(PromitText("你已经兑换过了！"));
                             return;
                         }
+                        break;
+                    case "4": case "5": case "6": case "11": case "12":   // granted in the 1..9999 range above
                         break;
                     default:
                         StartCoroutine(PromitText("兑换码错误！"));

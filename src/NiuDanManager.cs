@@ -290,7 +290,7 @@ public class NiuDanManager : MonoBehaviour {
 
     /// <summary>
     /// Coins are 5..20, since the int Range upper bound is exclusive. A skin comes at most once per
-    /// day: a 10% roll when one is available, or forced after 5 coin results in a row. The coin
+    /// day: a 10% roll or, after 5 coin results in a row, for sure, when one is available. The coin
     /// streak is not reset daily.
     /// </summary>
     void CheckLuckyDraw()
@@ -308,7 +308,7 @@ public class NiuDanManager : MonoBehaviour {
         //  还有衣服可拿并且概率成功
         //  或
         //  当已带的连续获得金币的次数大于等于5
-        if(!isGetSkin && ((Random.Range(0f,1f) <= 0.1f && luckHatIndex >= 0) || (getCoinTimes >= mustBeThemeCount)))
+        if(!isGetSkin && ((Random.Range(0f,1f) <= 0.1f && luckHatIndex >= 0) || (getCoinTimes >= mustBeThemeCount && luckHatIndex >= 0)))
         {
             //如果是因为次数已满需要给衣服，则重置次数
             PlayerPrefs.SetInt(getSkinKey, 1);

@@ -7,7 +7,7 @@ using UnityEngine;
 /// The player's saved progress, kept in PlayerPrefs. Ownership of a skin is stored under the bare
 /// skin index as a string ("false" = not locked), which is what GiftPackage reads back right after
 /// BoughtSkin. "UnlockAll", "isgame" and "FirstPay" are the keys that callers also read or write
-/// themselves. ADTimes is not saved here: callers load and save it under "ADTimes".
+/// themselves. ADTimes is the count of watched coin ads, kept under "ADTimes" where callers also read and write it.
 /// </summary>
 public static class PrefData
 {
@@ -32,7 +32,11 @@ public static class PrefData
 
     public static event Action CoinChange;
 
-    public static int ADTimes;
+    public static int ADTimes
+    {
+        get { return PlayerPrefs.GetInt("ADTimes", 0); }
+        set { PlayerPrefs.SetInt("ADTimes", value); }
+    }
 
     public static int GetCoins()
     {
@@ -111,8 +115,8 @@ public static class PrefData
     }
 
     /// <summary>
-    /// The cheapest locked skin price that the shop stored last; before the shop first opens, the
-    /// cheapest locked coin skin in SkinConfig.
+    /// The cheapest locked skin price that the shop or the last skin bought or drawn stored; before
+    /// that, the cheapest locked coin skin in SkinConfig.
     /// </summary>
     public static int GetPriceMin()
     {

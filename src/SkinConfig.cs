@@ -113,7 +113,7 @@ public class SkinInfo
     public string skinDes { get; private set; }
     //皮肤描述
     //皮肤是否为禁用
-    public bool isLocked { get; private set; }
+    public bool isLocked { get { return PrefData.IsLockedSkin(skinIndex); } }
     //皮肤是否为禁用
     //皮肤获取方式
     public SkinGetWay skinGetWay { get; private set; }

@@ -17,7 +17,7 @@ namespace SnakeBalls.Scenes
             view.coinObj = Node("Coin", page);
             Kit.Ui<Image>("CoinImage", view.coinObj);
             view.coinText = Kit.Label("CoinText", view.coinObj);
-            view.ScoreText = Kit.Label("Score", page);
+            view.ScoreText = Kit.Label("Score", page, "0");
             view.chanllengeHintText = Kit.Label("ChallengeHint", page);
             view.checkerPre = ChallengeChecker;
             view.christmasSnow = Node("Snow", page, false);

@@ -6,8 +6,8 @@ namespace SnakeBalls.Scenes
 {
     public static partial class Pages
     {
-        /// Shop. Tappable: Back, SkinTab, ThemeTab, SkinShop/Scroll/Content/Skin (cards: select, buy,
-        /// apply), WatchAd, Buttons/{Buy300, Buy800, Buy2000, UnlockAll}, NoAd/Close,
+        /// Shop. Tappable: Back, SkinTab, ThemeTab, SkinShop/Scroll/Content/#N (cards, in SkinInfo
+        /// order: select, buy, apply), WatchAd, Buttons/{Buy300, Buy800, Buy2000, UnlockAll}, NoAd/Close,
         /// ThemeShop/Scroll/Content/Theme0..Theme4 (buy or apply that theme), ThemeShop/{Left, Right}.
         static GameObject BuildShopView()
         {

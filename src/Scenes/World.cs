@@ -40,10 +40,15 @@ namespace SnakeBalls.Scenes
             Kit.Go("BarManager").AddComponent<BarManager>();
             Kit.Go("BallColorManager").AddComponent<BallColorManager>();
             Kit.Go("BlockColorManager").AddComponent<BlockColorManager>();
+            // Colour mode's palette; the mode itself is on only under a GameModeManager set to "Color".
+            Kit.Go("ColorModeManager").AddComponent<ColorModeManager>().colors = new[] { Color.red, Color.green, Color.blue, Color.yellow };
             Kit.Go("SpawnManager").AddComponent<SpawnManager>();
             var movement = Kit.Go("BallMovementManager").AddComponent<BallMovementManager>();
             // One hit per 0.1 s on a fresh block, down to 0.05 s from the tenth hit on.
             movement.delayBetweenHitByHitCountCurve = AnimationCurve.Linear(1, 0.1f, 10, 0.05f);
+            // The editor fills serializable fields with their defaults.
+            movement.speedByBallDistanceInfos = new BallMovementManager.SpeedByBallDistanceInfos();
+            movement.speedByBallCountInfos = new BallMovementManager.SpeedByBallCountInfos();
 
             var challenges = Kit.Go("ChallengeManager").AddComponent<ChallengeManager>();
             var fury = Kit.Go("FuryManager");

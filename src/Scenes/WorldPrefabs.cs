@@ -62,6 +62,8 @@ namespace SnakeBalls.Scenes
             box.size = new Vector3(BlockSize, BlockSize, 1);
             var block = go.AddComponent<Block>();
             go.AddComponent<Block_Collider>().block = block;
+            // Unhit values count up so that each reaches its spawned value as the snake arrives.
+            go.AddComponent<BlockValueAnimator>().block = block;
             block.boxCollider = box;
             block.furyBlock = fury;
             block.colorImage = Kit.Ui<Image>("Color", go);

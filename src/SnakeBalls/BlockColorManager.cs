@@ -21,9 +21,14 @@ namespace SnakeBalls
 
 		/// <summary>
 		/// For example, with valueMax 50, value 25 gives the colour halfway between begin and end.
+		/// In colour mode the value is a colour index, coloured as the balls are.
 		/// </summary>
 		public Color GetBlockColor(int value)
 		{
+			if (ColorModeManager.ModeEnabled)
+			{
+				return BallColorManager.Instance.GetBallColor(value);
+			}
 			return Color.Lerp(begin, end, (float)value / valueMax);
 		}
 

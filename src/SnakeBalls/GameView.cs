@@ -335,7 +335,7 @@ namespace SnakeBalls
 
         public void SoundCon()
         {
-            if(PlayerPrefs.GetString("AudioState") == "open")
+            if(PlayerPrefs.GetString("AudioState", "open") == "open")
             {
                 soundGo.SetActive(false);
                 PlayerPrefs.SetString("AudioState", "close");

@@ -173,7 +173,10 @@ namespace SnakeBalls
                 UISceneManager.Instance.ShowStartView();
 
             else if (PKListener.State == GameState.OnStoreSecond)
+            {
+                PKListener.State = GameState.OnEnd;
                 UISceneManager.Instance.HideScene(true);
+            }
         }
 
         public void ShopImageAni()

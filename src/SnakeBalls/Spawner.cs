@@ -9,8 +9,8 @@ namespace SnakeBalls
 	/// lineSpacing apart. Every barrageEvery-th line is a barrage: a block in every column (but one
 	/// gap unless forbidBarrageHole), one of them weaker than the snake, and sometimes a bar above
 	/// it between two columns. The other lines hold one or two blocks and maybe a ball item; when
-	/// the fury option is ready one of those blocks is a fury block. All choices come from
-	/// UnityEngine.Random.
+	/// the fury option is ready one of those blocks is a fury block. In colour mode every block
+	/// gets a random colour instead. All choices come from UnityEngine.Random.
 	/// </summary>
 	[AddComponentMenu("SnakeBalls/Spawner")]
 	public class Spawner : MonoBehaviour
@@ -232,6 +232,13 @@ namespace SnakeBalls
 
 		private void CreateBlock(Block block, int column, float y, int value)
 		{
+			// In colour mode a block's value is a colour index that holds until the block breaks.
+			bool colorMode = ColorModeManager.ModeEnabled;
+			if (colorMode)
+			{
+				value = Random.Range(0, ColorModeManager.Instance.ColorCount);
+			}
+			block.GetComponent<BlockValueAnimator>().enabled = !colorMode;
 			block.StartValue = value;
 			block.transform.position = new Vector3(ColumnX(column), y, 0f);
 		}

@@ -243,7 +243,7 @@ namespace SnakeBalls.Tests
         [Fact]
         public void AdCoinsStopAtFifteenAndFailOffline()
         {
-            Boot();
+            string data = Boot();
             StartRound();
             Die();
             Play.Tap("Continue/Continue");
@@ -263,6 +263,12 @@ namespace SnakeBalls.Tests
             Die();
             Play.Tap("Continue/Continue");
             Assert.False(Shown("Panel/WatchAd"));
+
+            Play.Boot(data);
+            Play.Tap("Shop");
+            Play.Tap("WatchAd");
+            Assert.Equal(10, PrefData.GetCoins());
+            Assert.Equal(15, PlayerPrefs.GetInt("ADTimes"));
             Play.NoErrors();
         }
 
