@@ -122,7 +122,7 @@ namespace SnakeBalls.Scenes
             var canvas = Kit.Go("Canvas", null, true);
             var sceneParent = Kit.Go("SceneParent", canvas.transform, true);
 
-            var closeBanner = Kit.Go("CloseBanner", sceneParent.transform, true).AddComponent<CloseBannerManager>();
+            var closeBanner = Kit.Go("CloseBannerManager", sceneParent.transform, true).AddComponent<CloseBannerManager>();
             closeBanner.closeBtn = Kit.Btn("CloseBtn", closeBanner.gameObject, closeBanner.CloseButtonClick).gameObject;
 
             var sceneMask = Kit.Ui<Image>("SceneMask", canvas).gameObject;

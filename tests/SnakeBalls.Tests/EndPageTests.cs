@@ -349,7 +349,7 @@ namespace SnakeBalls.Tests
             Assert.Equal(999, TJSDKBase.Instance.AwakeTime);
             StartRound();
             Assert.False(TJSDKBase.Instance.IsBannerShown);
-            Assert.False(Shown("GameView(Clone)/CloseBanner"));
+            Assert.False(Shown("CloseBanner"));
             Die();
             Assert.Equal("一元购买\n复活", Kit.Find("Revive/Revive/Text").GetComponent<Text>().text);
             Play.Tap("Revive/FinishGame");
@@ -366,9 +366,9 @@ namespace SnakeBalls.Tests
             Boot();
             StartRound();
             Assert.True(TJSDKBase.Instance.IsBannerShown);
-            TapAndPay("GameView(Clone)/CloseBanner", "1");
+            TapAndPay("CloseBanner", "1");
             Assert.False(TJSDKBase.Instance.IsBannerShown);
-            Assert.False(Shown("GameView(Clone)/CloseBanner"));
+            Assert.False(Shown("CloseBanner"));
             Assert.Equal("com.x7pay.Main.pay(6, 去除广告, 6元去除广告)", LastJavaPay());
             Assert.False(PrefData.IsNoAD());
 
@@ -379,13 +379,13 @@ namespace SnakeBalls.Tests
             StartRound();
             TJSDKBase.AdsFail = false;
             Assert.False(TJSDKBase.Instance.IsBannerShown);
-            Assert.False(Shown("GameView(Clone)/CloseBanner"));
+            Assert.False(Shown("CloseBanner"));
 
             Play.Tap("Pause");
             Play.Tap("PauseMenu/Home");
             StandIn.Frame();
             StartRound();
-            TapAndPay("GameView(Clone)/CloseBanner", "0|order1");
+            TapAndPay("CloseBanner", "0|order1");
             Assert.True(PrefData.IsNoAD());
             Play.NoErrors();
         }
