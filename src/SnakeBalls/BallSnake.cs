@@ -333,6 +333,7 @@ namespace SnakeBalls
 			points.Add (points [0]);
 
 			UpdateSnakeBallsValue ();
+			OnSnakeLengthChange ();
 
 			currentHeadAngleVelocity = 0;
 		}

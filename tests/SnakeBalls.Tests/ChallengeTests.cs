@@ -226,6 +226,11 @@ namespace SnakeBalls.Tests
             Assert.True(ChallengeCompletionSave.GetChallengeCompleted(7));
 
             Begin<SkinItem_ChallengeGoal_SnakeLength>(GoalType.SnakeLength, 8);
+            Crash();
+            Assert.Equal("0/8", Counter);
+            Play.Tap("Revive/Revive");
+            StandIn.Frame();
+            Assert.Equal("5/8", Counter);
             BallSnake.Instance.Give(2);
             StandIn.Frame();
             Assert.Equal("7/8", Counter);
