@@ -22,6 +22,7 @@ public class ChanllengeView : MonoBehaviour {
     public void BackButtonClick()
     {
         ChallengeManager.Instance.LeaveChallenges();
+        PKListener.State = GameState.OnStart;
         // Leaves the challenge mode before restarting so the restart does not come back into it.
         GameFramework.Game.Instance.Restart();
     }

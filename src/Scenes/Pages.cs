@@ -31,6 +31,7 @@ namespace SnakeBalls.Scenes
             StandIn.RegisterPrefab("Scenes/ShopView", BuildShopView);
             StandIn.RegisterPrefab("Scenes/ChanllengeView", BuildChanllengeView);
             StandIn.RegisterPrefab("Scenes/ChanllengeStartView", BuildChanllengeStartView);
+            StandIn.RegisterPrefab("Scenes/PromitView", BuildPromitView);
         }
 
         /// A page root: a UI object with the CanvasGroup that the page fades tween.
@@ -83,6 +84,26 @@ namespace SnakeBalls.Scenes
         static void BackToHome()
         {
             UISceneManager.Instance.BackToHome();
+        }
+
+        /// The message page over the others. Tappable: Toast/Ok, Hint/Yes, Hint/No.
+        static GameObject BuildPromitView()
+        {
+            var page = Page("PromitView");
+            var view = page.AddComponent<PromitView>();
+            view.ToastObj = Node("Toast", page, false);
+            view.ToastText = Kit.Label("Text", view.ToastObj);
+            Kit.Btn("Ok", view.ToastObj, view.ClickOk);
+            view.HintObj = Node("Hint", page, false);
+            view.HintText = Kit.Label("Text", view.HintObj);
+            Text label;
+            Btn("Yes", view.HintObj, view.ClickYes, out label);
+            view.YesBtnText = label;
+            Btn("No", view.HintObj, view.ClickNo, out label);
+            view.NoBtnText = label;
+            Node("deficeCoin", page);
+            view.dicfeCoin2 = Node("deficeCoin2", page);
+            return page;
         }
 
         /// A skin card (shop list, end-screen carousel, start preview, prize-machine slot): five

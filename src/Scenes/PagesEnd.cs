@@ -20,12 +20,12 @@ namespace SnakeBalls.Scenes
             // Stage 1 and 2: revive with a 3-2-1-0 countdown.
             view.reviveObj = Node("Revive", page, false);
             view.reviveObj.AddComponent<CanvasGroup>();
-            view.endRevive = Kit.Label("Title", view.reviveObj);
             view.reviveTimesText = Kit.Label("Counter", view.reviveObj);
             Text label;
             view.reviveBtn = Btn("Revive", view.reviveObj, view.ReviveClick, out label);
             view.reviveBtnObj = view.reviveBtn.gameObject;
             view.reviceText = label;
+            view.endRevive = label;
             view.finshGameGo = Kit.Btn("FinishGame", view.reviveObj, view.FinshGameBtn).gameObject;
             view.finshGameGo.SetActive(false);
             view.continueObj = Node("Continue", page, false);

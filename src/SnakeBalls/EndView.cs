@@ -169,6 +169,7 @@ namespace SnakeBalls
                 // The flag is set before the countdown runs, so the ad offer cannot come back even
                 // if this round is abandoned.
                 GameView.Instance.hasRevive = true;
+                oneOrSel = false;
                 // The coroutine is started by name so CoutinueClick can stop it with
                 // StopCoroutine("ShowCounter").
                 StartCoroutine("ShowCounter");
@@ -427,9 +428,9 @@ namespace SnakeBalls
 
         public void ReviveClick()
         {
-            // oneOrSel is static. It is set after a successful ad revive and cleared only by
-            // CoutinueClick. While it is set, or when ads are removed, the revive button goes to
-            // payment instead.
+            // oneOrSel is static. It is set after a successful ad revive and cleared by
+            // CoutinueClick and by a round's ad stage. While it is set, or when ads are removed,
+            // the revive button goes to payment instead.
             if (!oneOrSel && !PrefData.IsNoAD())
             {
                 // The game is paused during the ad. Both outcomes set the time scale back to 1.

@@ -346,6 +346,7 @@ namespace SnakeBalls
                 soundGo.SetActive(true);
                 PlayerPrefs.SetString("AudioState", "open");
                 bgAud.enabled = true;
+                bgAud.volume = 0.4f;
             }
         }
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace SnakeBalls
 {
 	/// <summary>
-	/// The level generator: while enabled, it fills the field ahead of the snake's head with lines
+	/// The level generator: while enabled and once the round has started, it fills the field ahead of the snake's head with lines
 	/// made through the factories, following SpawnManager's settings. The field is columnCount
 	/// columns across fieldWidth, scaled like the blocks and the snake's horizontal limit; lines are
 	/// lineSpacing apart. Every barrageEvery-th line is a barrage: a block in every column (but one
@@ -101,7 +101,8 @@ namespace SnakeBalls
 		private void Update()
 		{
 			Ball head = BallManager.Instance.MainBall;
-			if (head == null)
+			// Lines are made once the round has started, so that block values tick from then on.
+			if (head == null || !GameFramework.Game.Instance.IsGameStarted)
 			{
 				return;
 			}

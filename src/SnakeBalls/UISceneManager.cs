@@ -533,6 +533,21 @@ namespace SnakeBalls
 
         public void PromitMsg(string msg)
         {
+            ShowPromit().Toast(msg);
+        }
+
+        /// <summary>
+        /// The message page, over the current page; which page is current, and what Back returns
+        /// to, stay as they are.
+        /// </summary>
+        PromitView ShowPromit()
+        {
+            if (PromitView._instance == null)
+            {
+                Instantiate(Resources.Load<GameObject>("Scenes/" + SceneName.PromitView.ToString()), sceneParent);
+            }
+            PromitView._instance.transform.SetAsLastSibling();
+            return PromitView._instance;
         }
 
         public void ClearAllBlock()
@@ -663,6 +678,7 @@ namespace SnakeBalls
 
         public void PromitShare()
         {
+            ShowPromit().Hint("皮肤只能通过分享获得\n快去分享吧", Share, () => { }, "分享", "不了");
         }
         public void ShowTJAP()
         {

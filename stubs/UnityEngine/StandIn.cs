@@ -32,7 +32,8 @@ namespace UnityEngine
         public static void Boot(string sceneName) { Player.Boot(sceneName); }
 
         /// One frame of 1/60 s: input, FixedUpdate steps (every 0.02 s of scaled time) with physics,
-        /// Update, coroutines, tweens (OnFrame), LateUpdate, Invoke timers, then end-of-frame destroys.
+        /// Update, coroutines, tweens (OnFrame), LateUpdate, Invoke timers, then end-of-frame destroys
+        /// and a pending scene load, whose Starts run before the next input.
         public static void Frame() { Player.Frame(); }
 
         /// Frames until this many seconds of unscaled time have passed.

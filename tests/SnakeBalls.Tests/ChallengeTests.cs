@@ -186,6 +186,9 @@ namespace SnakeBalls.Tests
             StandIn.Frame();
             Assert.False(ChallengeManager.CustomChallengeModel);
             Assert.Equal(UISceneManager.SceneName.StartView, Play.Page);
+            Play.Tap("Shop");
+            Play.Tap("Back");
+            StandIn.Wait(0.5f);
             Play.Tap("SnakeStart");
             Assert.Null(GameView.Instance.GetComponentInChildren<SkinItemApplicator_ChallengeCompletionChecker>());
             Play.NoErrors();

@@ -63,6 +63,7 @@ namespace SnakeBalls.Tests
             Vector3 death = Die();
             Assert.True(Shown("Revive/Revive"));
             Assert.Equal("3", Kit.Find("Revive/Counter").GetComponent<Text>().text);
+            Assert.Equal("观看广告\n免费复活", Kit.Find("Revive/Revive/Text").GetComponent<Text>().text);
 
             Play.Tap("Revive/Revive");
             Assert.False(Game.Instance.IsGameOver);
@@ -76,6 +77,15 @@ namespace SnakeBalls.Tests
             StandIn.Wait(1);
             Assert.Equal(1f, Time.timeScale);
             Assert.True(BallSnake.Instance.MainBall.transform.position.y > death.y + 2);
+
+            // A round left by Home after an ad revive: the next round's ad stage still shows the ad.
+            Play.Tap("Pause");
+            Play.Tap("PauseMenu/Home");
+            StartRound();
+            Die();
+            Play.Tap("Revive/Revive");
+            Assert.False(Game.Instance.IsGameOver);
+            Assert.Null(LastJavaPay());
             Play.NoErrors();
         }
 
@@ -215,10 +225,12 @@ namespace SnakeBalls.Tests
             Die();
             Play.Tap("Continue/Continue");
             Play.Tap("Panel/Home");
-            StandIn.Frame();
             Assert.Equal(UISceneManager.SceneName.StartView, Play.Page);
             Assert.False(Game.Instance.IsGameStarted);
-            Assert.True(Shown("SnakeStart"));
+            StartRound();
+            StandIn.Wait(1);
+            Assert.True(Game.Instance.IsGameStarted);
+            Assert.True(BallSnake.Instance.MainBall.transform.position.y > 1);
             Play.NoErrors();
         }
 

@@ -399,13 +399,25 @@ namespace SnakeBalls.Tests
             SoundManager.Instance.Switch();
             Assert.Equal("open", PlayerPrefs.GetString("AudioState"));
             Assert.Equal(0.4f, SoundManager.Instance.bgSource.volume);
+
+            // Off at launch, then on from the game page: the music plays again.
+            Play.Tap("Sound");
+            Play.Boot(data);
+            Play.Tap("SnakeStart");
+            music = GameObject.FindGameObjectWithTag("sound").GetComponent<AudioSource>();
+            Assert.Equal(0, music.volume);
+            Play.Tap("Sound");
+            Assert.True(music.enabled && music.volume > 0);
             Play.NoErrors();
         }
 
         [Fact]
         public void TheSpawnerFillsTheFieldAheadAndRecyclesBelowTheBottom()
         {
-            StartRound();
+            Play.Boot();
+            StandIn.Wait(3);
+            Assert.Empty(Field<SpawnItem>());
+            Play.Tap("SnakeStart");
             BallMovementManager.Instance.Invincible = true;
             var rows = new Dictionary<float, HashSet<Block>>();
             var live = new HashSet<SpawnItem>();

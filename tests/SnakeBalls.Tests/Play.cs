@@ -28,6 +28,8 @@ namespace SnakeBalls.Tests
             dataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "snakeballs-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataPath);
             StandIn.DataPath = dataPath;
+            // The same numbers at every run, so that a test's field is the same each time.
+            UnityEngine.Random.InitState(1);
             GameScene.Start();
             StandIn.Frame();
             return dataPath;

@@ -91,6 +91,31 @@ namespace SnakeBalls.Tests
         }
 
         [Fact]
+        public void MessagesShowOverTheShopAndTheShareSkinAsksToShareUntilYes()
+        {
+            Play.Boot();
+            OpenShop();
+            Play.Tap("WatchAd");
+            Assert.Equal("获取金币成功", Kit.Find("Toast/Text").GetComponent<Text>().text);
+            Play.Tap("Toast/Ok");
+            Assert.Null(Kit.Find("PromitView(Clone)"));
+            Assert.Equal(UISceneManager.SceneName.ShopView, Play.Page);
+
+            TapCard(20);
+            Assert.Equal("皮肤只能通过分享获得\n快去分享吧", Kit.Find("Hint/Text").GetComponent<Text>().text);
+            Assert.Null(Kit.Find("Toast"));
+            Play.Tap("Hint/No");
+            Assert.Null(Kit.Find("PromitView(Clone)"));
+            Assert.True(PrefData.IsLockedSkin(20));
+            TapCard(20);
+            Play.Tap("Hint/Yes");
+            Assert.False(PrefData.IsLockedSkin(20));
+            Back();
+            Assert.Equal(UISceneManager.SceneName.StartView, Play.Page);
+            Play.NoErrors();
+        }
+
+        [Fact]
         public void ShopListsEverySkinAndATapBuysAndEquipsIt()
         {
             BootWith(() => PrefData.AddCoins(150));

@@ -332,7 +332,6 @@ namespace UnityEngine
             Input.Reset();
             Physics.Reset();
             AndroidJavaObject.Reset();
-            Random.InitState(Random.DefaultSeed);
             StandIn.RaiseOnBoot();
             LoadNow(name);
         }
@@ -403,6 +402,8 @@ namespace UnityEngine
                 string name = s_PendingScene;
                 s_PendingScene = null;
                 LoadNow(name);
+                // The new scene's Starts run before any input of the next frame, as in the engine.
+                StartPass();
             }
             s_Components.RemoveAll(c => c.m_Destroyed);
         }

@@ -1,11 +1,10 @@
-// Stand-in engine (not Unity): UnityEngine.Random, one seeded System.Random so every run draws the same numbers.
+// Stand-in engine (not Unity): UnityEngine.Random, one System.Random, seeded differently at each start as the engine's is;
+// InitState gives a fixed seed to code that wants the same numbers again.
 namespace UnityEngine
 {
     public static class Random
     {
-        public const int DefaultSeed = 12345;
-
-        static System.Random rng = new System.Random(DefaultSeed);
+        static System.Random rng = new System.Random();
 
         /// Re-seeds the generator: the same seed draws the same numbers again.
         public static void InitState(int seed) { rng = new System.Random(seed); }
