@@ -39,9 +39,9 @@ public class FunctionSn
                 if (d.Contains("svn"))
                     return;
                 DirectoryInfo d1 = new DirectoryInfo(d);
-                // Recurses only when the folder holds files directly. The non-recursive
-                // Directory.Delete needs the folder to be empty.
-                if (d1.GetFiles().Length != 0)
+                // Recurses when the folder holds anything. The non-recursive Directory.Delete
+                // needs the folder to be empty.
+                if (d1.GetFileSystemInfos().Length != 0)
                 {
                     DeleteFolder(d1.FullName);////递归删除子文件夹
                 }

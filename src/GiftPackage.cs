@@ -15,6 +15,8 @@ public class GiftPackage : MonoBehaviour
 
     public Text infiText;
     public GameObject incentPanel;
+    // The newest prompt; only its coroutine puts the hint back.
+    private int promitCount;
 
 
     void Awake()
@@ -440,8 +442,10 @@ public class GiftPackage : MonoBehaviour
 
     IEnumerator PromitText(string str)
     {
+        int count = ++promitCount;
         promptText.text = str;
         yield return new WaitForSeconds(1);
-        promptText.text = "请在下方输入兑换码";
+        if (count == promitCount)
+            promptText.text = "请在下方输入兑换码";
     }
 }

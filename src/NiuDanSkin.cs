@@ -203,7 +203,7 @@ public class NiuDanSkin : MonoBehaviour
     // 更新元素
     public void UpdateElement(Image img, Vector2 sizeDelta, Vector3 position)
     {
-        img.SetNativeSize();
+        img.rectTransform.sizeDelta = sizeDelta;
         img.transform.localPosition = position;
     }
 
@@ -231,7 +231,8 @@ public class NiuDanSkin : MonoBehaviour
     private void ShakeAnim(int index)
     {
         // Sways between x = 10 and x = -10 and back to 0 over 0.8 s, keeping y and z as they are
-        // when it starts, and loops forever until paused.
+        // when it starts, and loops forever until paused. A shake left from before is killed first.
+        Body[index].transform.DOKill();
         T[index] = Body[index].transform.DOLocalPath(new Vector3[] {
             new Vector3(10, Body[index].transform.localPosition.y, Body[index].transform.localPosition.z),
             new Vector3(-10, Body[index].transform.localPosition.y, Body[index].transform.localPosition.z),

@@ -171,8 +171,7 @@ public class ShopThemeManager : MonoBehaviour, IBeginDragHandler, IEndDragHandle
         ScrollMove(value, true);
     }
     /// <summary>
-    /// Adds a relative page delta. Past either end it clamps the index and returns without moving
-    /// the scroll or updating the panel.
+    /// Adds a relative page delta. Past either end it clamps the index to the end page.
     /// </summary>
     public void ScrollMove(int value, bool isAni = true)
     {
@@ -180,12 +179,10 @@ public class ShopThemeManager : MonoBehaviour, IBeginDragHandler, IEndDragHandle
         if (lastIndex < 0)
         {
             lastIndex = 0;
-            return;
         }
         if (lastIndex >= itemCount)
         {
             lastIndex = itemCount - 1;
-            return;
         }
         float offset = lastIndex * offsetValue;
         if (isAni)

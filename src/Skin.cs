@@ -224,11 +224,11 @@ public class Skin : MonoBehaviour, IPointerClickHandler
     }
 
     /// <summary>
-    /// Only the image's native size and local position are set here.
+    /// Only the image's size and local position are set here.
     /// </summary>
     public void UpdateElement(Image img, Vector2 sizeDelta, Vector3 position)
     {
-        img.SetNativeSize();
+        img.rectTransform.sizeDelta = sizeDelta;
         img.transform.localPosition = position;
     }
 
@@ -415,7 +415,8 @@ public class Skin : MonoBehaviour, IPointerClickHandler
     private void ShakeAnim(int index)
     {
         // Swings x to 10, then -10, then back to 0, keeping y and z. Each cycle takes 0.8 s, and
-        // the tween loops until it is paused.
+        // the tween loops until it is paused. A shake left from an earlier selection is killed first.
+        Body[index].transform.DOKill();
         T[index] = Body[index].transform.DOLocalPath(new Vector3[]{
             new Vector3(10,Body[index].transform.localPosition.y,Body[index].transform.localPosition.z),
             new Vector3(-10,Body[index].transform.localPosition.y,Body[index].transform.localPosition.z),

@@ -45,10 +45,10 @@ public static class Util {
     /// <param name="dateTime"></param>
     /// <returns></returns>
     public static int GetTimestamp(DateTime dateTime) {
-        // Subtracts the UTC epoch without converting kind first, so a Local-kind value is taken as
-        // if it were UTC. Convert.ToInt32 rounds the seconds and throws OverflowException beyond
+        // Converts to UTC before subtracting the UTC epoch (a Local or Unspecified value is taken as
+        // local time). Convert.ToInt32 rounds the seconds and throws OverflowException beyond
         // Int32 range.
-        return System.Convert.ToInt32((dateTime - dateStart).TotalSeconds);
+        return System.Convert.ToInt32((dateTime.ToUniversalTime() - dateStart).TotalSeconds);
     }
 
     /*

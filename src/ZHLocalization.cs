@@ -73,9 +73,9 @@ public class ZHLocalization
             case SystemLanguage.ChineseTraditional:
                 return LANGUAGE_CHINESE_TR;
             case SystemLanguage.Czech:
-                return LANGUAGE_DUTCH;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Danish:
-                return LANGUAGE_DUTCH;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Dutch:
                 return LANGUAGE_DUTCH;
             case SystemLanguage.English:
@@ -91,11 +91,11 @@ public class ZHLocalization
             case SystemLanguage.German:
                 return LANGUAGE_GERMAN;
             case SystemLanguage.Greek:
-                return LANGUAGE_INDONESIAN;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Hebrew:
-                return LANGUAGE_INDONESIAN;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Icelandic:
-                return LANGUAGE_INDONESIAN;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Indonesian:
                 return LANGUAGE_INDONESIAN;
             case SystemLanguage.Italian:
@@ -105,13 +105,13 @@ public class ZHLocalization
             case SystemLanguage.Korean:
                 return LANGUAGE_KOREA;
             case SystemLanguage.Latvian:
-                return LANGUAGE_PORTUGUESE;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Lithuanian:
-                return LANGUAGE_PORTUGUESE;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Norwegian:
-                return LANGUAGE_PORTUGUESE;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Polish:
-                return LANGUAGE_PORTUGUESE;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Portuguese:
                 return LANGUAGE_PORTUGUESE;
             case SystemLanguage.Romanian:
@@ -127,13 +127,13 @@ public class ZHLocalization
             case SystemLanguage.Spanish:
                 return LANGUAGE_SPANISH;
             case SystemLanguage.Swedish:
-                return LANGUAGE_THAI;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Thai:
                 return LANGUAGE_THAI;
             case SystemLanguage.Turkish:
                 return LANGUAGE_TURKISH;
             case SystemLanguage.Ukrainian:
-                return LANGUAGE_VIETNAMESE;
+                return LANGUAGE_ENGLISH;
             case SystemLanguage.Unknown:
                 return LANGUAGE_ENGLISH;
             case SystemLanguage.Vietnamese:
@@ -172,7 +172,7 @@ public class ZHLocalization
     {
         this.language = language;
 
-        PlayerPrefs.SetString(SAVE_KEY, SystemLanguage.English + "");
+        PlayerPrefs.SetString(SAVE_KEY, language + "");
     }
 
 

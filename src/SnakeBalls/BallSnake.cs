@@ -120,16 +120,14 @@ namespace SnakeBalls
 				}
 				points.RemoveRange (0, lastIndexToRemove);
 
-				// The trail restarts at the dead head's x and the new first ball's y.
+				// The new head moves to the dead head's x at its own y, and the trail restarts there.
 				mainBallPosition.x = deathPosition.x;
+				SetMainBall ();
 				mainBall.movementController.Position_Physical = mainBallPosition;
 				points [0] = mainBallPosition;
 
 				UpdateSnake ();
 
-				// balls[0] must become the head only after the trail is re-laid, so UpdateSnake
-				// still reads the old head here.
-				SetMainBall ();
 				UpdateSnakeBallsValue ();
 			}
 
@@ -318,6 +316,7 @@ namespace SnakeBalls
 			int index = SkinConfig.Instance.Infos.FindIndex(s => s.skinIndex == PrefData.GetCurrentSkin());
             Debug.Log("UpdataSkin" + index);
             currentSkin = SkinConfig.Instance.Infos[index];
+            spacing = currentSkin.Spacing;
             LaunchSnake(transform.position);
             BallItemFactory.Instance.RealClear();
         }
@@ -394,8 +393,9 @@ namespace SnakeBalls
                 //有主皮肤情况，身体三节
                 else if(currentSkin.bodyElementCount == 2)
                 {
-                    // balls.Count%2 alternates body sprites 0 and 1 along the chain.
-                    Sprite bodyImageSprite = Resources.Load<Sprite>("Skin/Sprite/" + currentSkin.skinIndex +"/"+ balls.Count%2);
+                    // The old tail at index balls.Count-1 takes that index's parity, so body sprites 0
+                    // and 1 keep alternating along the chain.
+                    Sprite bodyImageSprite = Resources.Load<Sprite>("Skin/Sprite/" + currentSkin.skinIndex +"/"+ (balls.Count - 1)%2);
                     Util.GetLast<Ball>(balls).GetComponent<BallImage>().UpdateBallImg(currentSkin.BodySizeDelta, bodyImageSprite);
                 }
             }

@@ -108,7 +108,7 @@ namespace SnakeBalls
 		/// <param name="open">If set to <c>true</c> open.</param>
 		public void _Open ( bool open )
 		{
-			DOTween.Kill ( this.popPopWindow , false );
+			DOTween.Kill ( this.popPopWindow.transform , false );
 
 			awaken = true;
 			this.open = open;

@@ -30,8 +30,9 @@ if(ContinueManager.Instance.ContinueUsedThisPlay<ContinueManager.Instance.maxCon
 /// Only the first instance becomes Instance. isChange is reset here because each reload of the
 /// scene runs Awake again.
 /// </summary>
-protected override void OnAwake(){isChange=false;SkinConfig.Instance.Init();if(Instance==null){Instance=this;}if(firstLevelLoad){FirstShowStartView();}ScoreManager.onBestScoreChange+=()=>{isChange=true;};
+protected override void OnAwake(){isChange=false;SkinConfig.Instance.Init();if(Instance==null){Instance=this;}if(firstLevelLoad){FirstShowStartView();}ScoreManager.onBestScoreChange+=OnBestScoreChange;
 TJSingleton<TJSDK>.Instance.Setup();Application.targetFrameRate=60;}
+void OnBestScoreChange(){isChange=true;}protected override void OnAwakeEnd(){ScoreManager.onBestScoreChange-=OnBestScoreChange;}
 protected override void OnStart(){if(firstLevelLoad){
 // Replay sets IsReplay before reloading. Clearing it first makes the reloaded scene skip the start
 // screen only once.

@@ -27,6 +27,9 @@ namespace SnakeBalls
 		protected override void OnAwakeEnd() {
 			Debug.Log("OnAwakeEnd");
 			ChallengeManager.onChallengeStart -= OnChallengeStart;
+			if(goal != null) {
+				goal.onGoalProgress -= OnGoalProgress;
+			}
 		}
 
 		protected override void OnSkinChange() {
@@ -34,6 +37,7 @@ namespace SnakeBalls
 			if(goal != null) {
 
 
+				goal.onGoalProgress -= OnGoalProgress;
 				goal.onGoalProgress += OnGoalProgress;
 
 

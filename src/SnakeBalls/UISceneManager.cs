@@ -130,7 +130,7 @@ namespace SnakeBalls
                 DOTween.To(() => { return curSceneObj.GetComponent<CanvasGroup>().alpha; }, x => { curSceneObj.GetComponent<CanvasGroup>().alpha = x; }, 0.0f, 0.3f).SetEase(Ease.InSine).SetUpdate(true).OnStart(() =>
                 {
                     sceneMask.SetActive(true);
-                }).OnComplete(() => { sceneMask.SetActive(false); Destroy(curSceneObj); if (preSceneObj != null) { curSceneObj = preSceneObj; } });
+                }).OnComplete(() => { sceneMask.SetActive(false); Destroy(curSceneObj); if (preSceneObj != null) { curSceneObj = preSceneObj; preSceneObj = null; } });
             }
             else
             {
@@ -139,6 +139,7 @@ namespace SnakeBalls
                 if (preSceneObj != null)
                 {
                     curSceneObj = preSceneObj;
+                    preSceneObj = null;
                 }
             }
         }
@@ -250,13 +251,20 @@ namespace SnakeBalls
             }
 
             isChange = false;
-            // The handler is a lambda and is never removed, so every scene reload adds another
-            // subscription to the static event.
-            ScoreManager.onBestScoreChange += () => { isChange = true; };
+            // OnAwakeEnd removes this handler, so a scene reload leaves one subscription.
+            ScoreManager.onBestScoreChange += OnBestScoreChange;
             isGameState = false;
 
             Destroy(heath);
             
+        }
+        void OnBestScoreChange()
+        {
+            isChange = true;
+        }
+        protected override void OnAwakeEnd()
+        {
+            ScoreManager.onBestScoreChange -= OnBestScoreChange;
         }
         System.Collections.IEnumerator ShowHeath()
         {
@@ -564,10 +572,10 @@ namespace SnakeBalls
         public void WatchAds(Action<bool> act)
         {
             PrefData.ADTimes = PlayerPrefs.GetInt("ADTimes", 0);
-            // Reward ads are capped at 15 per stored count. At the cap, act is never called, so
-            // callers waiting on it get no answer.
+            // Reward ads are capped at 15 per stored count. At the cap, act hears false.
             if (PrefData.ADTimes >= 15)
             {
+                act(false);
                 return;
             }
 

@@ -7,7 +7,7 @@ namespace UniAds {
     /// </summary>
     public abstract class AdsCallerSelector : MonoBehaviour {
 
-        protected virtual bool ShouldSelect { get { return false; } }
+        protected virtual bool ShouldSelect { get { return editor_forceSelect; } }
 
         /// <summary>
         /// To turn off and on when needed

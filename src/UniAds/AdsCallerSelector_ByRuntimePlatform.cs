@@ -15,8 +15,8 @@ namespace UniAds {
         /// </summary>
         protected override bool ShouldSelect {
             get {
-                // Keeps any true from the base class ahead of the platform test; the base returns
-                // false.
+                // Keeps any true from the base class (its force-select flag) ahead of the platform
+                // test.
                 if (base.ShouldSelect) {
                     return true;
                 }

@@ -53,10 +53,10 @@ namespace UniUtilities
         /// <param name="a_f3Vector">The a vector.</param>
         /// <param name="a_iAxisIndex">The i axis index.</param>
         /// <param name="a_fValue">The f value.</param>
-        public static void SetAxisValue(Vector3 a_f3Vector, int a_iAxisIndex, float a_fValue)
+        public static void SetAxisValue(ref Vector3 a_f3Vector, int a_iAxisIndex, float a_fValue)
         {
             // The int is cast to E3DSpaceAxis in the same way as GetAxisValue does.
-            SetAxisValue(a_f3Vector, (E3DSpaceAxis)a_iAxisIndex, a_fValue);
+            SetAxisValue(ref a_f3Vector, (E3DSpaceAxis)a_iAxisIndex, a_fValue);
         }
         
         /// <summary>
@@ -66,7 +66,7 @@ namespace UniUtilities
         /// <param name="a_f3Vector">The a vector.</param>
         /// <param name="a_eAxis">The axis.</param>
         /// <param name="a_fValue">The f value.</param>
-        public static void SetAxisValue(Vector3 a_f3Vector, E3DSpaceAxis a_eAxis, float a_fValue)
+        public static void SetAxisValue(ref Vector3 a_f3Vector, E3DSpaceAxis a_eAxis, float a_fValue)
         {
             // An axis that matches no case leaves every component unchanged.
             switch (a_eAxis)

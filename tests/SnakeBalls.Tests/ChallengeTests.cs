@@ -114,6 +114,11 @@ namespace SnakeBalls.Tests
 
             Play.Tap("List/Scroll/Content/#0");
             Assert.Equal("击碎3个数值不小于5的方块", popUp.popUpContent.text);
+            // Closed and opened again before the 0.2 s shrink ends: the window stays open.
+            Play.Tap("PopUp/Window/Close");
+            Play.Tap("List/Scroll/Content/#0");
+            StandIn.Wait(0.3f);
+            Assert.True(popUp.popPopWindow.activeSelf);
             Play.NoErrors();
         }
 

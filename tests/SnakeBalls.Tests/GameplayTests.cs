@@ -209,6 +209,25 @@ namespace SnakeBalls.Tests
         }
 
         [Fact]
+        public void AfterASteeredHitTheNextBallTakesTheHeadsColumnAndTheBodyFollowsIt()
+        {
+            StartRound();
+            ClearField();
+            Drag(300, 20);
+            StandIn.Release();
+            StandIn.Frame();
+            var dead = Head;
+            float x = dead.transform.position.x;
+            PlaceBlock(3, 1.2f);
+            Until(() => Head != dead, 2, "the head meets the block");
+            Assert.Equal(x, Head.transform.position.x, 3);
+            var balls = BallSnake.Instance.Balls;
+            for (int i = 1; i < balls.Count; i++)
+                Assert.True(balls[i].transform.position.y < balls[i - 1].transform.position.y, "ball " + i + " follows");
+            Play.NoErrors();
+        }
+
+        [Fact]
         public void UnhitBlockValuesTickUpAndWrapAndStopOnceHit()
         {
             StartRound();

@@ -1,4 +1,8 @@
+using System;
+using System.IO;
 using GameFramework.SimpleGame;
+using UniUtilities;
+using UnityEngine;
 using Xunit;
 
 namespace SnakeBalls.Tests
@@ -80,6 +84,36 @@ namespace SnakeBalls.Tests
             Assert.Equal("一,二", csv.GetValueAt(1, 1));
             Assert.Equal("one\nline \"two\"", csv.GetValueAt(2, 1));
             Assert.Equal("three", csv.GetValueAt(2, 2));
+        }
+
+        [Fact]
+        public void TheFileTimeAndAxisHelpersDeleteNestedFoldersCountFromGmtAndSetTheCallersVector()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "snakeballs-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "a", "b"));
+            File.WriteAllText(Path.Combine(root, "a", "b", "f.txt"), "x");
+            FunctionSn.DeleteFolder(root);
+            Assert.Empty(Directory.GetFileSystemEntries(root));
+            Directory.Delete(root);
+
+            // A local clock east of GMT: 08:00 in Shanghai is 00:00 GMT.
+            string tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Assert.Equal(86400, Util.GetTimestamp(new DateTime(1970, 1, 2, 8, 0, 0, DateTimeKind.Local)));
+                Assert.Equal(86400, Util.GetTimestamp(Util.GetTimer(86400)));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
+
+            Vector3 v = Vector3.one;
+            _3DSpaceUtility.SetAxisValue(ref v, 1, 5);
+            Assert.Equal(new Vector3(1, 5, 1), v);
         }
     }
 }

@@ -82,6 +82,9 @@ namespace SnakeBalls.Tests
             Assert.True(shop == null);
             Assert.True(end.activeInHierarchy);
             Assert.Same(end, UISceneManager.Instance.GetCurSceneObj());
+            UISceneManager.Instance.HidePreScene();
+            StandIn.Frame();
+            Assert.True(end != null, "the end page is not also the page before it");
 
             // The end page's skins work as before the visit: a tap selects the card there.
             Play.Tap("Skins/Scroll/Content/#3");
@@ -157,6 +160,7 @@ namespace SnakeBalls.Tests
             var owned = TapCard(9);
             Assert.Equal(9, PrefData.GetCurrentSkin());
             Assert.Equal(9, BallSnake.Instance.currentSkin.skinIndex);
+            Assert.Equal(0.4f, BallSnake.Instance.spacing);
             Assert.True(owned.Board.activeSelf);
             Assert.Equal(90, PrefData.GetCoins());
             Play.NoErrors();
@@ -425,7 +429,9 @@ namespace SnakeBalls.Tests
             Assert.False(PrefData.IsLockedSkin(skin));
             Assert.Equal(skin, BallSnake.Instance.currentSkin.skinIndex);
             Assert.Equal(skin, Kit.Find("StartView(Clone)/SkinItem").GetComponent<Skin>().SkinIndex);
-            Assert.NotNull(Kit.Find("NiuDan/GetReward/Snake"));
+            // Every layout gives the body pieces a height of 60 (the blank art is 100 high).
+            var body = Kit.Find("NiuDan/GetReward/Snake").GetComponent<NiuDanSkin>().Body;
+            Assert.All(body.Skip(1), b => Assert.Equal(60, b.rectTransform.sizeDelta.y));
             Assert.Equal(0, PlayerPrefs.GetInt(CoinStreak));
 
             BootWith(() => { PrefData.UnlockAllSkin(); PlayerPrefs.SetInt(CoinStreak, 5); });

@@ -46,6 +46,7 @@ namespace SnakeBalls.Tests
             Play.Boot();
             Assert.Equal("[NoDefine]no_such_key", ZHLocalization.GetString("no_such_key"));
             Assert.Equal("去除广告", ZHLocalization.GetString("key_001"));
+            Assert.Equal("EN", ZHLocalization.GetLanguageAB(SystemLanguage.Swedish));
         }
     }
 }
